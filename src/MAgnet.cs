@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class MAgnet : MonoBehaviour
+{
+    public bool magneto;
+    public LayerMask coinLayer;
+
+
+	// Use this for initialization
+	void Start ()
+    {
+		
+	}
+	
+	// Update is called once per frame
+	void Update ()
+    {
+        // The radius of 3 must match the gizmo in OnDrawGizmos.
+        Collider[] ibs = Physics.OverlapSphere(transform.position, 3f, coinLayer);
+        foreach(Collider ib in ibs)
+        {
+            Debug.Log("Coin");
+            if(ibs.Length > 0)
+            {
+                // This class only ever sets magneto to true and never clears it.
+                magneto = true;
+            }
+        }
+
+    }
+
+    void OnDrawGizmos()
+    {
+        Gizmos.color = Color.red;
+        Gizmos.DrawWireSphere(transform.position, 3f);
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.UI;
+using SgLib;
+using GoogleMobileAds;
+using GoogleMobileAds.Api;
+
+public class SharingScript : MonoBehaviour {
+
+	public void ShareOnFacebook(){
+
+	}
+
+	public void RateAndReview(){
+		Application.OpenURL("market://details?id=com.example.runnergame");
+	}
+
+	public void InviteFriends(){
+	}
+
+	public void LikeOnFacebook(){
+		Application.OpenURL("https://www.facebook.com/ExampleRunnerGamePage/");
+	}
+}
