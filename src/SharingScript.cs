@@ -1,8 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using SgLib;
-using GoogleMobileAds;
-using GoogleMobileAds.Api;
 
 public class SharingScript : MonoBehaviour {
 

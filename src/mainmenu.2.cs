@@ -4,7 +4,6 @@ using GooglePlayGames.BasicApi;
 using UnityEngine.SocialPlatforms;
 using GooglePlayGames;
 using UnityEngine.UI;
-using UnityEngine.SocialPlatforms.GameCenter;
 
 /// <summary>
 /// Main menu: builds a preview of the selected runner, signs in to Play Games, and loads the other
