@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class SharingScript : MonoBehaviour {
 
 	public void ShareOnFacebook(){
-
+		Application.OpenURL("https://www.facebook.com/sharer/sharer.php?u=https://play.google.com/store/apps/details?id=com.example.runnergame");
 	}
 
 	public void RateAndReview(){
@@ -12,6 +12,7 @@ public class SharingScript : MonoBehaviour {
 	}
 
 	public void InviteFriends(){
+		Application.OpenURL("sms:?body=https://play.google.com/store/apps/details?id=com.example.runnergame");
 	}
 
 	public void LikeOnFacebook(){

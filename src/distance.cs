@@ -270,7 +270,7 @@ public class distance : MonoBehaviour
     IEnumerator Magnet()
     {
         Mg = true;
-        yield return new WaitForSeconds(PlayerPrefs.GetInt("magnetLevel")+3);
+        yield return new WaitForSeconds(PlayerPrefs.GetInt("MagnetLevel")+3);
         Mg = false;
     }
 
