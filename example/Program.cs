@@ -56,6 +56,7 @@ public class Level
 	public PlayerControl[] runners = new PlayerControl[2];
 	public InputController input;
 	public TutorialController tutorial;
+	public groundSpawn ground;
 	public GameObject gameOverPanel;
 	public gameover gameOver;
 	public GameObject obstacle;
@@ -114,7 +115,7 @@ public class Level
 			run.coinText = coinText;
 			run.highestDistanceText = best;
 			run.levelname = levelName;
-			run.levelCompleteDistance = 100;
+			run.levelCompleteDistance = scene == "InfiniteRun" ? 100000 : 100;
 			run.GameOverImg = gameOverImage;
 			run.LevelCompletedImg = completedImage;
 			run.PlayBtn = playButton;
@@ -156,7 +157,7 @@ public class Level
 
 		level.input = new GameObject("buttons").AddComponent<InputController>();
 		level.input.Player = runners;
-		groundSpawn spawn = new GameObject("ground").AddComponent<groundSpawn>();
+		groundSpawn spawn = level.ground = new GameObject("ground").AddComponent<groundSpawn>();
 		spawn.startPos = start;
 		spawn.firstPos = firstPos;
 		spawn.secondPos = secondPos;
@@ -182,7 +183,7 @@ public class Level
 		}
 
 		GameObject story = new GameObject("story", typeof(RectTransform));
-		level.dialog = story.AddComponent<dialogSystem>();
+		level.dialog = new GameObject("dialog").AddComponent<dialogSystem>();
 		level.dialog.text = Ui<Text>("story text", story);
 		level.dialog.sentence = new[] { "The herd broke loose.", "Run and catch the coins!" };
 		level.dialog.displayTime = 0.05f;

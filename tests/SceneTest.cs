@@ -28,6 +28,18 @@ public abstract class SceneTest
 		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 
 	/// <summary>
+	/// Runs frames until the condition holds, failing if it does not within 20 s of frames.
+	/// </summary>
+	protected static void RunUntil(Func<bool> done)
+	{
+		for (int frame = 0; frame < 1200 && !done(); frame++)
+		{
+			Engine.Run(1);
+		}
+		Assert.True(done());
+	}
+
+	/// <summary>
 	/// What the action writes to the console, where the stand-in logs and opens addresses.
 	/// </summary>
 	protected static string Console(Action action)
