@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -50,5 +51,70 @@ public class ShopTests : SceneTest
 			Assert.True(markers.GetChild(0).gameObject.activeSelf);
 			Assert.False(markers.GetChild(1).gameObject.activeSelf);
 		}
+	}
+
+	[Fact]
+	public void PowerSavedAtLevelFiveOpensAsMax()
+	{
+		PlayerPrefs.SetInt("MagnetLevel", 5);
+		ShopKeeper shop = PowerShop();
+		Engine.Run(1);
+		Assert.Equal("Magnet Upgrade lvl. Max", Get<Text>(shop, "powerMagnetText").text);
+		Assert.Equal("", Get<Text>(shop, "powerMagnetPrice").text);
+		Assert.False(Get<Button>(shop, "powerMagnetButton").interactable);
+	}
+
+	/// <summary>
+	/// The character shop as its scene holds it: four runners, each with a buy button.
+	/// </summary>
+	static testNew CharacterShop()
+	{
+		testNew shop = Make<testNew>();
+		shop.coinText = Make<Text>("coins");
+		shop.HighestDistanceText = Make<Text>("highest distance");
+		shop.playerStats = new int[4];
+		shop.playerBuyButton = Enumerable.Range(1, 4).Select(i => new GameObject("buy " + i, typeof(Button), typeof(Image)).GetComponent<Button>()).ToArray();
+		shop.player = Enumerable.Range(1, 4).Select(i => new GameObject("runner " + i)).ToArray();
+		shop.selectSprite = new Sprite();
+		shop.selectedSprite = new Sprite();
+		return shop;
+	}
+
+	static Sprite SpriteOf(testNew shop, int runner) => shop.playerBuyButton[runner].GetComponent<Image>().sprite;
+
+	[Fact]
+	public void SecondRunnerIsBoughtThenSelected()
+	{
+		PlayerPrefs.SetInt("Coins", 2500);
+		PlayerPrefs.SetInt("HighestDistance", 42);
+		testNew shop = CharacterShop();
+		Engine.Run(1);
+		Assert.Equal("Highest Distance: 42", shop.HighestDistanceText.text);
+
+		shop.Player2Btn();
+		Assert.Equal(500, PlayerPrefs.GetInt("Coins"));
+		Assert.Equal("500", shop.coinText.text);
+		Assert.Equal(1, PlayerPrefs.GetInt("Player1Stats"));
+		Assert.Equal(0, PlayerPrefs.GetInt("PlayerNum"));
+
+		shop.Player2Btn();
+		Assert.Equal(2, PlayerPrefs.GetInt("Player1Stats"));
+		Assert.Equal(1, PlayerPrefs.GetInt("PlayerNum"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Player0Stats"));
+		Assert.Same(shop.selectedSprite, SpriteOf(shop, 1));
+		Assert.Same(shop.selectSprite, SpriteOf(shop, 0));
+		Assert.Equal(500, PlayerPrefs.GetInt("Coins"));
+	}
+
+	[Fact]
+	public void RunnerIsNotBoughtWithTooFewCoins()
+	{
+		PlayerPrefs.SetInt("Coins", 1999);
+		testNew shop = CharacterShop();
+		Engine.Run(1);
+		shop.Player2Btn();
+		Assert.Equal(1999, PlayerPrefs.GetInt("Coins"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Player1Stats"));
+		Assert.Null(SpriteOf(shop, 1));
 	}
 }
