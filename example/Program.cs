@@ -171,8 +171,7 @@ public class Level
 		{
 			Pickup("coin", new Vector3(0, 0, z), 1);
 		}
-		level.obstacle = Pickup("obstacle", new Vector3(0, 0, 40), 2);
-		level.obstacle.GetComponent<SphereCollider>().isTrigger = false;
+		level.obstacle = Obstacle(new Vector3(0, 0, 40));
 
 		if (scene == "InfiniteRun")
 		{
@@ -199,6 +198,16 @@ public class Level
 	}
 
 	/// <summary>
+	/// A solid sphere tagged "obstacle".
+	/// </summary>
+	public static GameObject Obstacle(Vector3 position)
+	{
+		GameObject obstacle = Pickup("obstacle", position, 2);
+		obstacle.GetComponent<SphereCollider>().isTrigger = false;
+		return obstacle;
+	}
+
+	/// <summary>
 	/// A trigger sphere with the given tag, as coins and power-ups are.
 	/// </summary>
 	public static GameObject Pickup(string tag, Vector3 position, float radius)
@@ -219,10 +228,5 @@ public class Level
 		return child;
 	}
 
-	static T Ui<T>(string name, GameObject parent = null) where T : Component
-	{
-		GameObject ui = new GameObject(name, typeof(RectTransform));
-		ui.transform.SetParent(parent?.transform);
-		return ui.AddComponent<T>();
-	}
+	static T Ui<T>(string name, GameObject parent = null) where T : Component => Child(name, parent, true).AddComponent<T>();
 }

@@ -7,11 +7,8 @@ public class HazardTests : SceneTest
 {
 	static T Hazard<T>(float z, float radius) where T : Component
 	{
-		GameObject hazard = new GameObject(typeof(T).Name, typeof(Animator)) { tag = "hazard" };
-		hazard.transform.position = new Vector3(0, 0, z);
-		SphereCollider sphere = hazard.AddComponent<SphereCollider>();
-		sphere.radius = radius;
-		sphere.isTrigger = true;
+		GameObject hazard = Level.Pickup("hazard", new Vector3(0, 0, z), radius);
+		hazard.AddComponent<Animator>();
 		return hazard.AddComponent<T>();
 	}
 

@@ -28,13 +28,6 @@ public class RunTests : SceneTest
 		}
 	}
 
-	static GameObject Obstacle(float z)
-	{
-		GameObject obstacle = Level.Pickup("obstacle", new Vector3(0, 0, z), 2);
-		obstacle.GetComponent<SphereCollider>().isTrigger = false;
-		return obstacle;
-	}
-
 	[Fact]
 	public void StoryTypesInRealTimeThenPlayStartsTheRun()
 	{
@@ -143,8 +136,8 @@ public class RunTests : SceneTest
 		PlayerPrefs.SetInt("InvisLevel", 1);
 		Play("InfiniteRun");
 		Level.Pickup("unaffected", new Vector3(0, 0, 5), 1);
-		Obstacle(90);
-		Obstacle(115);
+		Level.Obstacle(new Vector3(0, 0, 90));
+		Level.Obstacle(new Vector3(0, 0, 115));
 		RunUntil(() => Runner.haveDied);
 		Assert.True(Runner.transform.position.z > 100);
 	}

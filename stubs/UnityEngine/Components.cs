@@ -4,6 +4,7 @@
 // memory, and Debug.Log, OpenURL and Quit write to the console.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -36,21 +37,7 @@ namespace UnityEngine
 		/// <summary>
 		/// The first enabled camera on an active object tagged "MainCamera".
 		/// </summary>
-		public static Camera main
-		{
-			get
-			{
-				foreach (GameObject gameObject in Engine.objects)
-				{
-					Camera camera = gameObject.GetComponent<Camera>();
-					if (gameObject.Live && gameObject.tag == "MainCamera" && camera is not null && camera.enabled)
-					{
-						return camera;
-					}
-				}
-				return null;
-			}
-		}
+		public static Camera main => Engine.Live<Camera>().FirstOrDefault(camera => camera.enabled && camera.CompareTag("MainCamera"));
 	}
 
 	public class Sprite : Object

@@ -151,8 +151,12 @@ namespace UnityEngine
 			Input.keysDown.Clear();
 		}
 
-		static List<MonoBehaviour> Scripts() =>
-			objects.Where(o => o.Live).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+		/// <summary>
+		/// The components of type T on active objects in the scene.
+		/// </summary>
+		internal static List<T> Live<T>() => objects.Where(o => o.Live).SelectMany(o => o.components.OfType<T>()).ToList();
+
+		static List<MonoBehaviour> Scripts() => Live<MonoBehaviour>();
 
 		static bool Runs(MonoBehaviour script) => script.enabled && script.gameObject.Live;
 

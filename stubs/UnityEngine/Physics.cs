@@ -60,12 +60,11 @@ namespace UnityEngine
 		// Pairs touching after the last step, with whether they touched as a trigger pair.
 		internal static HashSet<(Collider, Collider, bool)> touching = new HashSet<(Collider, Collider, bool)>();
 
-		static List<Collider> Colliders() =>
-			Engine.objects.Where(o => o.Live).SelectMany(o => o.components.OfType<Collider>()).Where(c => c.enabled).ToList();
+		static List<Collider> Colliders() => Engine.Live<Collider>().Where(c => c.enabled).ToList();
 
 		internal static void Step(float deltaTime)
 		{
-			foreach (Rigidbody body in Engine.objects.Where(o => o.Live).Select(o => o.GetComponent<Rigidbody>()).Where(b => b is not null))
+			foreach (Rigidbody body in Engine.Live<Rigidbody>())
 			{
 				if (body.useGravity)
 				{
