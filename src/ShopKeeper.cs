@@ -135,14 +135,14 @@ public class ShopKeeper : MonoBehaviour
                 // coins fall short.
                 if (tempScore/secretRandom >= 50 * (magnetLevel + 1))
                 {
-                    // Buying at level 5 or above charges 300 at level 5, sets the level to 6 and
-                    // locks the button.
-                    if (magnetLevel >= 5)
+                    // Buying the last level, from 4, charges 250, sets the level to 5 and locks the
+                    // button.
+                    if (magnetLevel >= 4)
                     {
                         // The deduction is multiplied by the factor so that tempScore stays a
                         // whole multiple of it.
                         tempScore -= (50 * (magnetLevel + 1)) * secretRandom;
-                        magnetLevel = 6;
+                        magnetLevel = 5;
                         powerMagnetText.text = "Magnet Upgrade lvl. Max";
                         powerMagnetPrice.text = "";
                         powerMagnetButton.interactable = false;
@@ -150,8 +150,6 @@ public class ShopKeeper : MonoBehaviour
                     else
                     {
                         tempScore -= (50 * (magnetLevel + 1)) * secretRandom;
-                        // Raising 4 to 5 goes through this branch, so the button stays active and
-                        // shows a price of 300.
                         magnetLevel++;
                         powerMagnetText.text = "Magnet Upgrade lvl. " + magnetLevel;
                         powerMagnetPrice.text = "" + (50 * (magnetLevel + 1));
@@ -162,7 +160,7 @@ public class ShopKeeper : MonoBehaviour
                         powerMagnetParent.transform.GetChild(i).gameObject.SetActive(true);
                     }
 
-                    // The level is saved on every successful purchase, including the jump to 6.
+                    // The level is saved on every successful purchase, including the last.
                     PlayerPrefs.SetInt("MagnetLevel", magnetLevel);
                     UpdateScore();
                 }
@@ -170,10 +168,10 @@ public class ShopKeeper : MonoBehaviour
             case "multiplier":
                 if (tempScore / secretRandom >= 50 * (multiplierLevel + 1))
                 {
-                    if (multiplierLevel >= 5)
+                    if (multiplierLevel >= 4)
                     {
                         tempScore -= (50 * (multiplierLevel + 1)) * secretRandom;
-                        multiplierLevel = 6;
+                        multiplierLevel = 5;
                         powerMultiplierText.text = "Coin Upgrade lvl. Max";
                         powerMultiplierPrice.text = "";
                         powerMultiplierButton.interactable = false;
@@ -198,10 +196,10 @@ public class ShopKeeper : MonoBehaviour
             case "invis":
                 if (tempScore / secretRandom >= 50 * (invisLevel + 1))
                 {
-                    if (invisLevel >= 5)
+                    if (invisLevel >= 4)
                     {
                         tempScore -= (50 * (invisLevel + 1)) * secretRandom;
-                        invisLevel = 6;
+                        invisLevel = 5;
                         powerInvisText.text = "Invincibility Upgrade lvl. Max";
                         powerInvisPrice.text = "";
                         powerInvisButton.interactable = false;

@@ -64,6 +64,27 @@ public class ShopTests : SceneTest
 		Assert.False(Get<Button>(shop, "powerMagnetButton").interactable);
 	}
 
+	[Fact]
+	public void PowerBoughtToLevelFiveIsMaxAndLocked()
+	{
+		PlayerPrefs.SetInt("Coins", 750);
+		foreach (string power in new[] { "Magnet", "Multiplier", "Invis" })
+		{
+			PlayerPrefs.SetInt(power + "Level", 4);
+		}
+		ShopKeeper shop = PowerShop();
+		Engine.Run(1);
+		foreach (string power in new[] { "Magnet", "Multiplier", "Invis" })
+		{
+			shop.UpgradePower(power.ToLower());
+			Assert.Equal(5, PlayerPrefs.GetInt(power + "Level"));
+			Assert.EndsWith("lvl. Max", Get<Text>(shop, "power" + power + "Text").text);
+			Assert.Equal("", Get<Text>(shop, "power" + power + "Price").text);
+			Assert.False(Get<Button>(shop, "power" + power + "Button").interactable);
+		}
+		Assert.Equal(0, PlayerPrefs.GetInt("Coins"));
+	}
+
 	/// <summary>
 	/// The character shop as its scene holds it: four runners, each with a buy button.
 	/// </summary>
