@@ -69,13 +69,12 @@ public class Scrool : MonoBehaviour
     }
 
     /// <summary>
-    /// This steps the index down and returns it for move(). It can reach -1 and is reset to 0 on
-    /// the next call.
+    /// This steps the index down and returns it for move(). It stops at 0.
     /// </summary>
     public int ScrollLeft()
     {
 
-        if (i < 0)
+        if (i <= 0)
                  {
                      i = 0;
                  } 
@@ -94,13 +93,12 @@ public class Scrool : MonoBehaviour
     }
 
     /// <summary>
-    /// This steps the index up and returns it. It can reach numof and is reset to numof - 1 on the
-    /// next call.
+    /// This steps the index up and returns it. It stops at numof - 1.
     /// </summary>
     public int ScrollRight()
     {
       
-            if (i > numof - 1)
+            if (i >= numof - 1)
                 {
                    i = numof - 1;
                 }

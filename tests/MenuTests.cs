@@ -95,7 +95,7 @@ public class MenuTests : SceneTest
 		Assert.Equal(new[] { 0f, 500f, 1000f }, scroll.ScrollMenus.Select(m => m.transform.localPosition.x));
 
 		RectTransform view = (RectTransform)container.transform;
-		foreach ((Func<int> step, int index) in new (Func<int>, int)[] { (scroll.ScrollRight, 1), (scroll.ScrollRight, 2), (scroll.ScrollLeft, 1) })
+		foreach ((Func<int> step, int index) in new (Func<int>, int)[] { (scroll.ScrollRight, 1), (scroll.ScrollRight, 2), (scroll.ScrollRight, 2), (scroll.ScrollLeft, 1), (scroll.ScrollLeft, 0), (scroll.ScrollLeft, 0) })
 		{
 			int page = step();
 			Assert.Equal(index, page);
