@@ -21,6 +21,8 @@ public class mainmenu : MonoBehaviour {
 	public GameObject tokenInfo;
 	public Text waitPanelText;
 	GameObject tempplayer;
+	// The menu kept from the last visit to the main menu.
+	static mainmenu kept;
 
 
 	// Use this for initialization
@@ -30,7 +32,11 @@ public class mainmenu : MonoBehaviour {
 		player_selection = PlayerPrefs.GetInt("PlayerNum");
 		CreatePlayer();
 		// Kept across scene loads, so anything it creates and its sign-in state carry into later
-		// scenes.
+		// scenes. The one kept from an earlier visit gives way to this one.
+		if(kept != null){
+			Destroy(kept.gameObject);
+		}
+		kept = this;
 		DontDestroyOnLoad(this.gameObject);
 
         // Select the PlayGames platform as our social platform implementation

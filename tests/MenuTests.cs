@@ -14,12 +14,17 @@ public class MenuTests : SceneTest
 		Engine.Reset("MainMenu");
 		PlayerPrefs.SetInt("PlayerNum", 1);
 		PlayerPrefs.SetInt("TutorialLevel", 1);
-		mainmenu menu = Make<mainmenu>();
-		menu.modeSelections = new GameObject("modes");
-		menu.modeSelections.SetActive(false);
-		menu.Current_Player = new[] { Engine.Prefab("preview 0"), Engine.Prefab("preview 1") };
-		menu.playerpos = new GameObject("player position");
-		Engine.Run(1);
+		mainmenu Menu()
+		{
+			mainmenu built = Make<mainmenu>();
+			built.modeSelections = new GameObject("modes");
+			built.modeSelections.SetActive(false);
+			built.Current_Player = new[] { Engine.Prefab("preview 0"), Engine.Prefab("preview 1") };
+			built.playerpos = new GameObject("player position");
+			Engine.Run(1);
+			return built;
+		}
+		mainmenu menu = Menu();
 		Assert.Single(Engine.objects, o => o.name == "preview 1(Clone)");
 
 		menu.PlayBtn();
@@ -31,6 +36,12 @@ public class MenuTests : SceneTest
 		menu.PlayBtn();
 		Engine.Run(1);
 		Assert.Equal("Tutorial", SceneManager.GetActiveScene().name);
+
+		// Back on the main menu, the menu kept from the first visit gives way to the new one.
+		menu.Home();
+		Engine.Run(1);
+		Menu();
+		Assert.Single(Engine.objects, o => o.GetComponent<mainmenu>() != null);
 	}
 
 	[Fact]
