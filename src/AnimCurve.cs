@@ -17,8 +17,9 @@ public class AnimCurve : MonoBehaviour
 
     void Awake()
     {
-        // PingPong here only affects times before the curve's first key.
+        // PingPong before the curve's first key and after its last, so the movement keeps swinging.
         MyAnimCurve.preWrapMode = WrapMode.PingPong;
+        MyAnimCurve.postWrapMode = WrapMode.PingPong;
         MyPOs = transform.position;
         FinalPos = Vector3.one;
 

@@ -132,5 +132,8 @@ public class HazardTests : SceneTest
 		Assert.True(particle != null);
 		Engine.Run(1);
 		Assert.True(particle == null);
+		// Past the curve's last key at 1 s, the movement swings back.
+		Engine.Run(59);
+		Assert.Equal(4f, moves.transform.position.x, 3);
 	}
 }

@@ -188,12 +188,14 @@ namespace UnityEngine
 	public enum WrapMode { PingPong = 4 }
 
 	/// <summary>
-	/// Interpolates linearly between keys and holds the end values outside them.
+	/// Interpolates linearly between keys; outside them it holds the end values, or swings back and
+	/// forth over the keys on a side whose wrap mode is PingPong.
 	/// </summary>
 	public class AnimationCurve
 	{
 		public Keyframe[] keys;
 		public WrapMode preWrapMode;
+		public WrapMode postWrapMode;
 
 		public AnimationCurve(params Keyframe[] keys)
 		{
@@ -205,6 +207,12 @@ namespace UnityEngine
 			if (keys.Length == 0)
 			{
 				return 0f;
+			}
+			float start = keys[0].time, length = keys[keys.Length - 1].time - start;
+			if (length > 0f && (time < start ? preWrapMode : postWrapMode) == WrapMode.PingPong)
+			{
+				float t = MathF.Abs(time - start) % (2f * length);
+				time = start + (t > length ? 2f * length - t : t);
 			}
 			if (time <= keys[0].time)
 			{
