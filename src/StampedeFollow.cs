@@ -18,9 +18,10 @@ public class StampedeFollow : MonoBehaviour {
 		// each physics step rather than moving at a fixed speed.
 		transform.position = Vector3.Lerp (transform.position, playerTransform.position, smoothSpeed * Time.deltaTime);
 		bullVelocity = transform.position - previousPos;
-		// Faces the direction moved since the last step; on a step with no movement that direction
-		// is zero.
-		transform.rotation = Quaternion.LookRotation (bullVelocity);
+		// Faces the direction moved since the last step; on a step with no movement it keeps its
+		// rotation.
+		if (bullVelocity != Vector3.zero)
+			transform.rotation = Quaternion.LookRotation (bullVelocity);
 		previousPos = transform.position;
 	}
 }

@@ -55,6 +55,12 @@ namespace UnityEngine
 		public static Vector3 operator *(float d, Vector3 a) => a * d;
 		public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
 
+		// As in Unity, vectors closer than 1e-5 compare equal.
+		public static bool operator ==(Vector3 a, Vector3 b) => (a - b).sqrMagnitude < 1e-10f;
+		public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
+		public override bool Equals(object other) => base.Equals(other);
+		public override int GetHashCode() => base.GetHashCode();
+
 		public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
 	}
 
