@@ -32,6 +32,8 @@ public class witchThrow : MonoBehaviour
     }
     void OnTriggerEnter(Collider other){
         if(other.gameObject.tag == "Player"){
+            // A throw loop already waiting starts over from this throw instead of running twice.
+            StopCoroutine("throwObject");
             canAttack = true;
         }
     }

@@ -27,6 +27,7 @@ namespace UnityEngine
 		{
 			public MonoBehaviour owner;
 			public IEnumerator body;
+			public string name;
 			public bool realtime;
 			public double due;
 			public int frame;
@@ -217,14 +218,16 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void StartRoutine(MonoBehaviour owner, IEnumerator body)
+		internal static void StartRoutine(MonoBehaviour owner, IEnumerator body, string name = null)
 		{
-			Routine routine = new Routine { owner = owner, body = body, frame = frame };
+			Routine routine = new Routine { owner = owner, body = body, name = name, frame = frame };
 			if (Advance(routine))
 			{
 				routines.Add(routine);
 			}
 		}
+
+		internal static void StopRoutines(MonoBehaviour owner, string name) => routines.RemoveAll(r => r.owner == owner && r.name == name);
 
 		static bool Advance(Routine routine)
 		{

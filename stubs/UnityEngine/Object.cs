@@ -166,7 +166,12 @@ namespace UnityEngine
 
 		public void StartCoroutine(string methodName)
 		{
-			StartCoroutine((IEnumerator)Engine.Call(this, methodName));
+			Engine.StartRoutine(this, (IEnumerator)Engine.Call(this, methodName), methodName);
+		}
+
+		public void StopCoroutine(string methodName)
+		{
+			Engine.StopRoutines(this, methodName);
 		}
 
 		public void StartCoroutine(IEnumerator routine)
