@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class ALPHAcHANGE : MonoBehaviour {
+public class AlphaChange : MonoBehaviour {
 
     public Image myimage;
 

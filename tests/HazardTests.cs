@@ -92,7 +92,7 @@ public class HazardTests : SceneTest
 			spot.AddComponent<coinSpawn>().coins = new[] { coin };
 		}
 		DestroyParticle particle = Make<DestroyParticle>();
-		ALPHAcHANGE fade = Make<ALPHAcHANGE>();
+		AlphaChange fade = Make<AlphaChange>();
 		fade.myimage = Make<Image>();
 		GameObject curve = Engine.Prefab("curve");
 		AnimCurve moves = curve.AddComponent<AnimCurve>();
