@@ -16,11 +16,11 @@ public class MAgnet : MonoBehaviour
 	void Update ()
     {
         // The radius of 3 must match the gizmo in OnDrawGizmos.
-        Collider[] ibs = Physics.OverlapSphere(transform.position, 3f, coinLayer);
-        foreach(Collider ib in ibs)
+        Collider[] coins = Physics.OverlapSphere(transform.position, 3f, coinLayer);
+        foreach(Collider coin in coins)
         {
             Debug.Log("Coin");
-            if(ibs.Length > 0)
+            if(coins.Length > 0)
             {
                 // This class only ever sets magneto to true and never clears it.
                 magneto = true;

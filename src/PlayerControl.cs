@@ -9,7 +9,7 @@ public class PlayerControl : MonoBehaviour {
 
 	public float movementSpeed;
 
-	float a;
+	float fallSpeed;
 
 	Quaternion rot;
 	public float rotationSpeed;
@@ -80,9 +80,9 @@ public class PlayerControl : MonoBehaviour {
 			// More than 25 units above the ground, the downward speed grows by 0.6 per frame:
 			// -0.6, -1.2, -1.8 and so on. It goes back to 0 on landing.
 			if(dist > 25f){
-				a-=0.6f;
-				Debug.Log("a: " + a.ToString());
-				rb.velocity = new Vector3 (rb.velocity.x, a, rb.velocity.z);
+				fallSpeed-=0.6f;
+				Debug.Log("fallSpeed: " + fallSpeed.ToString());
+				rb.velocity = new Vector3 (rb.velocity.x, fallSpeed, rb.velocity.z);
 			}
 			else if(dist > 0.3f)
 			{
@@ -90,7 +90,7 @@ public class PlayerControl : MonoBehaviour {
 			}
 			else if(dist <= 0.3f){
 				trail.SetActive(true);
-				a = 0;
+				fallSpeed = 0;
 			}
 			
 			rot = Quaternion.FromToRotation(transform.up, hit.normal) * transform.rotation;

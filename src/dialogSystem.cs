@@ -90,9 +90,9 @@ public class dialogSystem : MonoBehaviour
 
     IEnumerator displayWord()
     {
-        foreach(char words in sentence[arrayNumber].ToCharArray())
+        foreach(char letter in sentence[arrayNumber].ToCharArray())
         {
-            text.text += words;
+            text.text += letter;
             // Realtime wait is needed because timeScale is 0 while the dialog shows; scaled waits
             // would never end.
             yield return new WaitForSecondsRealtime(displayTime);

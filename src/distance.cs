@@ -100,7 +100,7 @@ public class distance : MonoBehaviour
     {
         if(Mg) {
 
-            Magne();   
+            PullCoins();   
          
         }
 
@@ -277,7 +277,7 @@ public class distance : MonoBehaviour
 
 
 
-    void Magne(){
+    void PullCoins(){
 
         speed = 0f;
 
