@@ -75,7 +75,7 @@ public class PlayerControl : MonoBehaviour {
 		}
 
 		RaycastHit hit;
-		if(Physics.Raycast(transform.position, new Vector3(0,-1,0), out hit)){
+		if(Physics.Raycast(transform.position, Vector3.down, out hit)){
 			float dist = Vector3.Distance(transform.position, hit.point);
 			// More than 25 units above the ground, the downward speed grows by 0.6 per frame:
 			// -0.6, -1.2, -1.8 and so on. It goes back to 0 on landing.
@@ -197,7 +197,7 @@ public class PlayerControl : MonoBehaviour {
 				charAnim.SetTrigger("die");
 				haveDied = true;
 				gameStarted = false;
-				rb.velocity = new Vector3(0, 0, 0);
+				rb.velocity = Vector3.zero;
 				// The game-over panel shows 0.7 s later.
 				StartCoroutine("reload");
 			}

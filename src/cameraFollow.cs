@@ -30,11 +30,11 @@ public class cameraFollow : MonoBehaviour
         // Only steer inputs beyond ±1 turn the camera, at 3 degrees per second about Y.
         if(directionValue > 1)
         {
-            transform.Rotate(new Vector3(0,1,0) * Time.deltaTime * 3);
+            transform.Rotate(Vector3.up * Time.deltaTime * 3);
         }
         else if(directionValue < -1)
         {
-            transform.Rotate(new Vector3(0,-1,0) * Time.deltaTime * 3);
+            transform.Rotate(Vector3.down * Time.deltaTime * 3);
         }
 
         Vector3 targetCampos = offset + currentPlayer.transform.position;
