@@ -14,7 +14,7 @@ public class gameover : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-		goCoinText.text = (PlayerPrefs.GetInt("Coins")).ToString();
+		goCoinText.text = PlayerPrefs.GetInt("Coins").ToString();
 		goDistanceText.text = distanceText.text;
     }
 

@@ -17,10 +17,10 @@ public class LevelUnlockSystem : MonoBehaviour {
 		{
 			if(PlayerPrefs.GetInt("Level" + (current_level + 2)) == 1)
 			{
-				Level[current_level + 1].gameObject.GetComponent<Button>().interactable = true;
+				Level[current_level + 1].GetComponent<Button>().interactable = true;
 			}
 			else {
-				Level[current_level + 1].gameObject.GetComponent<Button>().interactable = false;
+				Level[current_level + 1].GetComponent<Button>().interactable = false;
 			}
 			current_level = current_level + 1;
 		}

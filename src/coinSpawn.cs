@@ -9,8 +9,7 @@ public class coinSpawn : MonoBehaviour
     void Start()
     {
         // Range(0,3) returns 0, 1 or 2, so a coin appears at about one in three spawn points.
-        int test = Random.Range(0,3);
-        if(test == 1)
+        if(Random.Range(0,3) == 1)
         {
             // Y uses the local position while x and z are world values.
             Instantiate(coins[Random.Range(0, coins.Length)], new Vector3(transform.position.x, transform.localPosition.y, transform.position.z), Quaternion.identity);

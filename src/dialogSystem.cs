@@ -38,7 +38,7 @@ public class dialogSystem : MonoBehaviour
         pgr.maxValue = disttemp.levelCompleteDistance;
         pgr.value = 0;
 
-        Debug.Log(""+SceneManager.GetActiveScene().name);
+        Debug.Log(SceneManager.GetActiveScene().name);
 
         // The endless mode never shows the story.
         if(SceneManager.GetActiveScene().name == "InfiniteRun")

@@ -148,10 +148,10 @@ public class distance : MonoBehaviour
 			
 
 			// Checkpoint
-			if(PlayerPrefs.GetInt(""+Level) == 0)
+			if(PlayerPrefs.GetInt(Level) == 0)
 			{
 				// A stored 1 under the level's key marks it as finished.
-				PlayerPrefs.SetInt(""+Level, 1);
+				PlayerPrefs.SetInt(Level, 1);
 			}
 			
 			// Special case

@@ -70,8 +70,7 @@ public class groundSpawn : MonoBehaviour {
 			newPos += diffPos;
 			if(Levelnum == 2)
 			{
-				GameObject a = Instantiate(floatingisland[Random.Range(0,floatingisland.Length)], newPos, Quaternion.identity);
-				floatDest.Add(a);
+				floatDest.Add(Instantiate(floatingisland[Random.Range(0,floatingisland.Length)], newPos, Quaternion.identity));
 			}
 			GameObject obj = Instantiate(set1[Random.Range(0,set1.Length)], newPos, Quaternion.identity);
 			// Running count that only goes to the log: 12, 24, 36 and so on.
